@@ -1,6 +1,5 @@
 using Privotia.TalleVo.Messages;
 using Privotia.TalleVo.Services;
-using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;

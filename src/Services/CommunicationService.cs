@@ -8,9 +8,9 @@ namespace Privotia.TalleVo.Services;
 /// </summary>
 public class CommunicationService
 {
-    private const string TelephoneNumber = "01632960000";
-    private const string EmailAddress = "sales@northfieldcars.example";
-    private const string Address = "1 Sample Road Exampletown EX1 1AA";
+    public const string TelephoneNumber = "01632960000";
+    public const string EmailAddress = "sales@northfieldcars.example";
+    public const string Address = "1 Sample Road Exampletown EX1 1AA";
     private const string Mobile = "07700 900000";
 
     public CommunicationService()
