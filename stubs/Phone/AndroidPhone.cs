@@ -91,6 +91,8 @@ public sealed class AndroidPhone : SynchronizationContext, IDispatcherProvider, 
 	/// <summary>Acts on one typed line.</summary>
 	public void Type(string line)
 	{
+		// The calling thread is the phone's main thread: whatever the app awaits comes back to it.
+		SetSynchronizationContext(this);
 		var words = line.Trim().Split(' ', 2);
 		var (verb, rest) = (words[0], words.Length > 1 ? words[1] : "");
 		switch (verb, rest)
