@@ -1,71 +1,36 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Privotia.TalleVo.Messages;
-using Privotia.TalleVo.Views.NORVITRO;
 using Privotia.TalleVo.Views.Stock;
 
 namespace TalleVo.Tests;
 
-/// <summary>The view models' own rules, which need no phone.</summary>
+/// <summary>The view models' rules that no tap reaches.</summary>
 public class ViewModelRuleTests
 {
-	const string Listing = "https://www.autotrader.co.uk/retailer/stock?sort=price-asc&page=1&dealer=10008241&onesearchad=Used&onesearchad=Nearly%20New&onesearchad=New&advertising-location=at_";
-
-	[Theory]
-	[InlineData(0, "cars&advertising-location=at_profile_cars")]
-	[InlineData(1, "bikes&advertising-location=at_profile_bikes&channel=bikes")]
-	[InlineData(2, "vans&advertising-location=at_profile_vans&channel=vans")]
-	[InlineData(3, "motorhomes&advertising-location=at_profile_motorhomes&channel=motorhomes")]
-	[InlineData(-1, "cars&advertising-location=at_profile_cars")]
-	[InlineData(4, "cars&advertising-location=at_profile_cars")]
-	public void StockTopTabPicksItsListingAndFallsBackToCars(int index, string listing)
+	[Fact]
+	public void StockTopTabOutOfRangeFallsBackToTheCarsListing()
 	{
 		var viewModel = new StockViewModel { Url = "" };
 
-		viewModel.TopTabsIndexChangedCommand.Execute(index);
+		viewModel.TopTabsIndexChangedCommand.Execute(-1);
 
-		Assert.Equal(Listing + listing, viewModel.Url);
+		Assert.EndsWith("advertising-location=at_cars&advertising-location=at_profile_cars", viewModel.Url);
 	}
 
 	[Theory]
-	[InlineData("https://www.autotrader.co.uk/retailer/stock", true)]
-	[InlineData("https://www.tallevo.com/?from=autotrader.co.uk", false)]
-	[InlineData("https://www.racingparts.example", false)]
-	public void StockNavigatedAsksToHideClutterOnlyOnTheListingSite(string url, bool sent)
+	[InlineData("https://www.tallevo.com/?from=autotrader.co.uk")]
+	[InlineData("https://www.racingparts.example")]
+	public void StockNavigatedLeavesOtherSitesAloneAndStopsTheSpinner(string url)
 	{
 		var viewModel = new StockViewModel { IsNavigating = true };
-
-		Assert.Equal(sent, Sends<ViewRemoveAutoHtmlMessage>(() => viewModel.NavigatedCommand.Execute(Navigated(url))));
-		Assert.False(viewModel.IsNavigating);
-	}
-
-	[Theory]
-	[InlineData("https://www.RacingParts.example/shop/", true)]
-	[InlineData("https://www.autotrader.co.uk/retailer/stock", false)]
-	public void WebsiteNavigatedAsksToHideTheHeaderOnlyOnItsOwnSite(string url, bool sent)
-	{
-		var viewModel = new NORVITROViewModel { IsNavigating = true };
-
-		Assert.Equal(sent, Sends<ViewRemoveNorvitroHtmlMessage>(() => viewModel.NavigatedCommand.Execute(Navigated(url))));
-		Assert.Equal(url, viewModel.NavigatedUrl);
-		Assert.False(viewModel.IsNavigating);
-	}
-
-	static WebNavigatedEventArgs Navigated(string url) =>
-		new(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url, WebNavigationResult.Success);
-
-	static bool Sends<TMessage>(Action action) where TMessage : class
-	{
 		var recipient = new object();
 		var sent = false;
-		WeakReferenceMessenger.Default.Register<TMessage>(recipient, (_, _) => sent = true);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			WeakReferenceMessenger.Default.Unregister<TMessage>(recipient);
-		}
-		return sent;
+		WeakReferenceMessenger.Default.Register<ViewRemoveAutoHtmlMessage>(recipient, (_, _) => sent = true);
+
+		viewModel.NavigatedCommand.Execute(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url, WebNavigationResult.Success));
+
+		WeakReferenceMessenger.Default.Unregister<ViewRemoveAutoHtmlMessage>(recipient);
+		Assert.False(sent);
+		Assert.False(viewModel.IsNavigating);
 	}
 }
