@@ -98,7 +98,7 @@ public sealed class AndroidPhone : SynchronizationContext, IDispatcherProvider, 
 		switch (verb, rest)
 		{
 			case ("tap", _): Tap(rest); break;
-			case ("follow", _): Load(Visible().OfType<WebView>().Last(), rest); break;
+			case ("follow", _) when Visible().OfType<WebView>().LastOrDefault() is { } webView: Load(webView, rest); break;
 			case ("show", ""): Show(); break;
 			case ("network", "on" or "off"):
 				_network = rest == "on";
