@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using CommunityToolkit.Mvvm.Messaging;
 using Phone;
 
@@ -98,7 +99,10 @@ public class PhoneJobTests
 		{
 			var printed = Type($"tap {tab}");
 			Assert.StartsWith($"web: {Listing}{listing}&advertising-location=at_profile_{listing}", printed[0]);
-			Assert.Equal(8, printed.Count(line => line.StartsWith("script: const ele0 = document.getElementsByClassName(")));
+			Assert.Equal(8, printed.Count(line => line.StartsWith("script: var ele0 = document.getElementsByClassName(")));
+			// The scripts run one after another in the same page: a global const or let declared twice throws there.
+			var globals = printed.SelectMany(line => Regex.Matches(line, @"\b(?:const|let) (\w+)")).Select(match => match.Groups[1].Value).ToArray();
+			Assert.Equal(globals.Distinct(), globals);
 		}
 	}
 

@@ -47,9 +47,9 @@ public partial class ContactViewModel : ObservableObject
             else if (Url.ToLower().Contains("autotrader.co.uk"))
             {
                 // Each script hides only the first element that has the class.
-                var response = webView.EvaluateJavaScriptAsync("const ele = document.getElementsByClassName(\"group\");if (ele[0]) { ele[0].style.display='none';}");
-                response = webView.EvaluateJavaScriptAsync("const ele = document.getElementsByClassName(\"atc-signpost--primary\"); if (ele[0]) { ele[0].style.display='none';}");
-                response = webView.EvaluateJavaScriptAsync("const ele = document.getElementsByClassName(\"atds-header-wrapper\"); if (ele[0]) { ele[0].style.display='none';}");
+                var response = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"group\");if (ele[0]) { ele[0].style.display='none';}");
+                response = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"atc-signpost--primary\"); if (ele[0]) { ele[0].style.display='none';}");
+                response = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"atds-header-wrapper\"); if (ele[0]) { ele[0].style.display='none';}");
             }
         }
         catch
