@@ -25,7 +25,8 @@ public sealed class AndroidPhone : SynchronizationContext, IDispatcherProvider, 
 {
 	readonly TextWriter _output;
 	readonly int _mainThread = Environment.CurrentManagedThreadId;
-	readonly ConcurrentQueue<Action> _queue = new();
+	readonly BlockingCollection<Action> _queue = new();
+	int _pending;
 	readonly Assembly _app = Assembly.Load("TalleVo");
 	IServiceProvider _appServices = null!;
 	Microsoft.Maui.Controls.Window _window = null!;
@@ -234,21 +235,26 @@ public sealed class AndroidPhone : SynchronizationContext, IDispatcherProvider, 
 	void SetDevice(Type feature, string setter) =>
 		feature.GetMethod(setter, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, [this]);
 
-	// The main thread: work dispatched or posted to it runs there, after the line that caused it.
+	// The main thread: work dispatched or posted to it runs there, after the line that caused it. The line
+	// ends once the app has settled: nothing queued, and no async work pending but a dialog's answer; a user
+	// waits a few seconds at most for that.
 	void RunQueued()
 	{
-		while (_queue.TryDequeue(out var work))
+		while (_queue.TryTake(out var work, _pending > 0 && _dialog is null ? TimeSpan.FromSeconds(5) : TimeSpan.Zero))
 		{
 			work();
 		}
 	}
+
+	public override void OperationStarted() => Interlocked.Increment(ref _pending);
+	public override void OperationCompleted() => Interlocked.Decrement(ref _pending);
 
 	public override void Post(SendOrPostCallback work, object? state) => Dispatch(() => work(state));
 	public IDispatcher? GetForCurrentThread() => Environment.CurrentManagedThreadId == _mainThread ? this : null;
 	public bool IsDispatchRequired => Environment.CurrentManagedThreadId != _mainThread;
 	public bool Dispatch(Action action)
 	{
-		_queue.Enqueue(action);
+		_queue.Add(action);
 		return true;
 	}
 	// The phone keeps no clock: delayed work runs with the rest, after the current line.
