@@ -45,7 +45,7 @@ public class PhoneJobTests
 	[Fact]
 	public void StartOpensTheHomePageAndReloadsItWhenTappedThere()
 	{
-		Assert.Equal($"web: {Home}", _launch.Last());
+		Assert.Equal($"web: {Home}", _launch.Last(line => line.StartsWith("web: ")));
 		Assert.Contains($"webview: {Home}", Type("show"));
 
 		Assert.Equal([$"web: reload {Home}"], Type("tap Start"));
@@ -109,7 +109,7 @@ public class PhoneJobTests
 	[Fact]
 	public void ContactTabShowsTheContactPageWithItsHeaderHidden()
 	{
-		Assert.Equal(HeaderScript, _launch[Array.IndexOf(_launch, $"web: {ContactPage}") + 1]);
+		Assert.Contains(HeaderScript, _launch[Array.IndexOf(_launch, $"web: {ContactPage}")..]);
 		Assert.Contains($"webview: {ContactPage}", Type("tap Contact", "show"));
 	}
 

@@ -20,14 +20,14 @@ public class ViewModelRuleTests
 	[Theory]
 	[InlineData("https://www.tallevo.com/?from=autotrader.co.uk")]
 	[InlineData("https://www.racingparts.example")]
-	public void StockNavigatedLeavesOtherSitesAloneAndStopsTheSpinner(string url)
+	public async Task StockNavigatedLeavesOtherSitesAloneAndStopsTheSpinner(string url)
 	{
 		var viewModel = new StockViewModel { IsNavigating = true };
 		var recipient = new object();
 		var sent = false;
 		WeakReferenceMessenger.Default.Register<ViewRemoveAutoHtmlMessage>(recipient, (_, _) => sent = true);
 
-		viewModel.NavigatedCommand.Execute(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url, WebNavigationResult.Success));
+		await viewModel.NavigatedCommand.ExecuteAsync(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url, WebNavigationResult.Success));
 
 		WeakReferenceMessenger.Default.Unregister<ViewRemoveAutoHtmlMessage>(recipient);
 		Assert.False(sent);

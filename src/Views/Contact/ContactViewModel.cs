@@ -32,13 +32,13 @@ public partial class ContactViewModel : ObservableObject
         }
     }
 
-    [RelayCommand]
-    private void Navigated(WebView webView)
+    [RelayCommand(AllowConcurrentExecutions = true)]
+    private async Task Navigated(WebView webView)
     {
         try
         {
             // Waits half a second before the scripts run.
-            Thread.Sleep(500);
+            await Task.Delay(500);
             if (Url.ToLower().Contains("northfieldcars.example"))
             {
                 // The if guard stops the script failing on pages that have no masthead element.

@@ -61,15 +61,15 @@ public partial class StockViewModel : ObservableObject
 	}
 
 	// Navigated
-	[RelayCommand]
-	private void Navigated(WebNavigatedEventArgs eventArgs)
+	[RelayCommand(AllowConcurrentExecutions = true)]
+	private async Task Navigated(WebNavigatedEventArgs eventArgs)
 	{
 		// Stored before the delay so the view can read the last loaded address.
 		NavigatedUrl = eventArgs.Url;
 		try
 		{
 			// ** Wait just long enough, and then delete the AutoTrader HTML element
-			Thread.Sleep(500);
+			await Task.Delay(500);
 			// Only listings pages get the removal request; any URL containing "tallevo.com" is
 			// skipped, even if it also contains "autotrader.co.uk".
 			if (!NavigatedUrl.ToLower().Contains("tallevo.com") && NavigatedUrl.ToLower().Contains("autotrader.co.uk"))
