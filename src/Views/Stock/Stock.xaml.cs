@@ -1,4 +1,3 @@
-using System.Threading;
 using Privotia.TalleVo.Messages;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Maui.ApplicationModel;
