@@ -42,14 +42,14 @@ public partial class ContactViewModel : ObservableObject
             if (Url.ToLower().Contains("northfieldcars.example"))
             {
                 // The if guard stops the script failing on pages that have no masthead element.
-                var response = webView.EvaluateJavaScriptAsync("var ele = document.getElementById(\"masthead\"); if (ele) { ele.style.display='none';}");
+                _ = webView.EvaluateJavaScriptAsync("var ele = document.getElementById(\"masthead\"); if (ele) { ele.style.display='none';}");
             }
             else if (Url.ToLower().Contains("autotrader.co.uk"))
             {
                 // Each script hides only the first element that has the class.
-                var response = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"group\");if (ele[0]) { ele[0].style.display='none';}");
-                response = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"atc-signpost--primary\"); if (ele[0]) { ele[0].style.display='none';}");
-                response = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"atds-header-wrapper\"); if (ele[0]) { ele[0].style.display='none';}");
+                _ = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"group\");if (ele[0]) { ele[0].style.display='none';}");
+                _ = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"atc-signpost--primary\"); if (ele[0]) { ele[0].style.display='none';}");
+                _ = webView.EvaluateJavaScriptAsync("var ele = document.getElementsByClassName(\"atds-header-wrapper\"); if (ele[0]) { ele[0].style.display='none';}");
             }
         }
         catch
