@@ -97,7 +97,7 @@ namespace Privotia.TalleVo
         [RelayCommand]
         void ShowMenu()
         {
-            // A second tap closes the drawer; IsDrawerEnabled stays on until DrawClosed turns it
+            // A second tap closes the drawer; IsDrawerEnabled stays on until DrawerClosed turns it
             // off.
             if (IsDrawerOpen) { IsDrawerOpen = false; return; }
             IsDrawerEnabled = true;
@@ -108,7 +108,7 @@ namespace Privotia.TalleVo
         /// Runs when the drawer finishes closing, so it is disabled only after it is shut.
         /// </summary>
         [RelayCommand]
-        void DrawClosed() => IsDrawerEnabled = false;
+        void DrawerClosed() => IsDrawerEnabled = false;
         [RelayCommand]
         void Menu(string item)
         {
