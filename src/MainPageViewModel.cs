@@ -7,7 +7,6 @@ using Privotia.TalleVo.Views.NORVITRO;
 using Privotia.TalleVo.Views.Location;
 using Privotia.TalleVo.Views.Stock;
 using Privotia.TalleVo.Views.Contact;
-using System.ComponentModel.Design;
 
 namespace Privotia.TalleVo
 {

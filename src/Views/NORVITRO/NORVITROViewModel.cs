@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using Privotia.TalleVo.Messages;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
