@@ -28,24 +28,24 @@ public partial class Stock : ContentView
                     await Task.Delay(50);
                     // Each script hides only the first element carrying the class, and does
                     // nothing when no such element exists.
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"group\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"group\"); if (ele0[0]) { ele0[0].style.display='none';}");
                     await Task.Delay(50);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"atc-signpost--primary\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"atc-signpost--primary\"); if (ele0[0]) { ele0[0].style.display='none';}");
                     await Task.Delay(50);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"atds-header-wrapper\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"atds-header-wrapper\"); if (ele0[0]) { ele0[0].style.display='none';}");
                     await Task.Delay(50);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"at__sc-6sdn0z-16\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"at__sc-6sdn0z-16\"); if (ele0[0]) { ele0[0].style.display='none';}");
                     await Task.Delay(50);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"kxjjcf\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"kxjjcf\"); if (ele0[0]) { ele0[0].style.display='none';}");
                     await Task.Delay(50);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"bgcrmH\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"bgcrmH\"); if (ele0[0]) { ele0[0].style.display='none';}");
 
                     // The last two scripts wait 100 ms instead of 50 ms before running.
                     await Task.Delay(100);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"branch-animation\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"branch-animation\"); if (ele0[0]) { ele0[0].style.display='none';}");
 
                     await Task.Delay(100);
-                    StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"branch-banner\"); if (ele0[0]) { ele0[0].style.display='none';}");
+                    _ = StockWebView.EvaluateJavaScriptAsync("var ele0 = document.getElementsByClassName(\"branch-banner\"); if (ele0[0]) { ele0[0].style.display='none';}");
                 }
                 catch { }
             });
